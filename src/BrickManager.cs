@@ -24,14 +24,12 @@ public class BrickManager {
 			}
 		}
 		int current = 0;
-		// Unity's integer Range excludes its upper bound, so rnd runs from 0 to total inclusive.
-		// With the weights listed, total is 20, giving 21 outcomes.
-		int rnd = Random.Range (0, total + 1);
+		// Unity's integer Range excludes its upper bound, so rnd runs from 0 to total - 1.
+		int rnd = Random.Range (0, total);
 		foreach (BrickData data in bricks) {
 			current += data.getWeight ();
-			// The first brick also takes rnd 0, so it wins on 3 of the 21 outcomes. Every other
-			// brick wins on exactly its weight.
-			if(rnd <= current) {
+			// Each brick wins on exactly its weight of the total outcomes.
+			if(rnd < current) {
 				return data;
 			}
 		}

@@ -140,9 +140,9 @@ public class GameOverPanel : PopupRoot {
 
 		ScoreLabel.text = Game.current.getLastScore () + "";
 
-		// This check comes first and applies to both types. When the menu's best-score label reads
-		// "0", it shows "No Moves Left" even on pause.
-		if (UIManager.Instance.lblMaxScore.text == "0") {
+		// This check comes first for game over. When the menu's best-score label reads "0", it shows
+		// "No Moves Left".
+		if (type == GameOverPanelType.OVER && UIManager.Instance.lblMaxScore.text == "0") {
 			HighScoreLabel.text = "No Moves Left";
 			HighScoreLabel.gameObject.SetActive(true);
 		} else if (Game.current.getLastScore () >= PlayerPrefs.GetInt ("bestScore") && type == GameOverPanelType.OVER) {

@@ -2,7 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Reminders are scheduled whenever the app pauses or quits, and cleared again on the next start.
+/// Reminders are scheduled whenever the app pauses or quits, and cleared again on the next start
+/// or resume.
 /// </summary>
 public class NotificationManager : ManagerBase<NotificationManager> {
 
@@ -111,9 +112,9 @@ public class NotificationManager : ManagerBase<NotificationManager> {
         noti.title = "Play 1010!";
         noti.fullClassName = "com.unity3d.player.UnityPlayerNativeActivity";
         noti.message = body;
-        // The delay is in whole seconds, and the cast truncates. Two hours gives about 7200, or
-        // 7199 if the clock moved in between.
-        noti.delay = (int)targetTime.Subtract(DateTime.Now).TotalSeconds;
+        // The delay is in whole seconds, rounded so that the time passed since targetTime was set
+        // doesn't take a second off.
+        noti.delay = (int)Math.Round(targetTime.Subtract(DateTime.Now).TotalSeconds);
         noti.delayTypeTime = EnumTimeType.SECOND;
         noti.send();
     }
@@ -122,6 +123,10 @@ public class NotificationManager : ManagerBase<NotificationManager> {
         if (pauseStatus)
         {
             OnApplicationQuit();
+        }
+        else
+        {
+            CancelAll();
         }
     }
 }

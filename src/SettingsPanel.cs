@@ -96,6 +96,7 @@ public class SettingsPanel : MonoBehaviour {
     {
         // Try the app link first and wait 1 s. If the app was paused in that time, the app opened,
         // so the flag is cleared. Otherwise the web page opens.
+        leftApp = false;
         Application.OpenURL("fb://page/100000000000000");
         yield return new WaitForSeconds(1f);
         if (leftApp)
@@ -108,6 +109,7 @@ public class SettingsPanel : MonoBehaviour {
     {
         // Same fallback as the Facebook page: app link first, web page after 1 s if the app was
         // not paused.
+        leftApp = false;
         Application.OpenURL("twitter:///user?screen_name=ExampleGamePage");
         yield return new WaitForSeconds(1f);
         if (leftApp)
@@ -118,7 +120,7 @@ public class SettingsPanel : MonoBehaviour {
 
     private bool leftApp;
     /// <summary>
-    /// Set whenever the application is paused. Only the page-opening coroutines clear it.
+    /// Set whenever the application is paused. The page-opening coroutines clear it before they wait.
     /// </summary>
     private void OnApplicationPause()
     {
