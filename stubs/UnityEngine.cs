@@ -334,7 +334,7 @@ namespace UnityEngine
     /// </summary>
     public class Engine
     {
-        public const float FRAME = 0.05f;
+        public const float FRAME = 1 / 16f;
         public static List<GameObject> objects = new List<GameObject>();
         public static float time;
         internal static bool loaded, quit;
@@ -389,8 +389,9 @@ namespace UnityEngine
         /// <summary>Runs frames for the given span of game time.</summary>
         public static void Run(float seconds)
         {
-            for (float end = time + seconds; time < end && !quit; time += FRAME)
+            for (float end = time + seconds; time < end && !quit;)
             {
+                time += FRAME;
                 for (int i = 0; i < live.Count; i++)
                     if (live[i].gameObject.activeInHierarchy && started.Add(live[i])) Call(live[i], "Start");
                 foreach (MonoBehaviour behaviour in live.ToList())
