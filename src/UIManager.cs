@@ -49,7 +49,6 @@ public class UIManager : MonoBehaviour {
 			ShowMenu(settingsMenu, SettingsMenuTopPosition);
 			break;
 		case ButtonType.FACEBOOK:
-			OnButtonClick();
 			FBManager.login();
 			goto case ButtonType.FRIENDS;
 		case ButtonType.FRIENDS:

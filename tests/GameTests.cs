@@ -95,7 +95,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void APauseSavesAndOpensThePausePanelWithSoundAndResume() {
+	public void APauseOpensThePausePanelWithSoundAndResume() {
 		var game = new Launch();
 		game.Do("tap PlayButton");
 		game.Do("pause");
@@ -190,7 +190,7 @@ public class GameTests {
 		var game = new Launch(friends: "30 Bob Stone\n120 Ann Lee\n");
 		game.Do("tap FacebookButton");
 		Assert.Equal(1, DB.getInt("facebookBound", 0));
-		Assert.Contains("[adjust] event " + AdjustManager.FACEBOOK_BOUND, game.Printed());
+		Assert.Contains("[adjust] event " + AdjustManager.FACEBOOK_BOUND + "\n[sound] click\n", game.Printed());
 		Assert.Contains("Row0.NameLabel: Ann\nRow0.ScoreLabel: 120\nRow1.NameLabel: Bob\nRow1.ScoreLabel: 30\nRow2.NameLabel: You\n", game.screen);
 		Assert.DoesNotContain("Row3", game.screen);
 		game.Do("tap btn_Close");
