@@ -82,9 +82,10 @@ public class Game : MonoBehaviour {
 
 	bool canPlace() {
 		for (int piece = 0; piece < pieces.Length; piece++) {
-			for (int x = 0; x < grid.getGridWidth() && shape(piece) != null; x++) {
+			bool[,] brick = shape(piece);
+			for (int x = 0; x < grid.getGridWidth() && brick != null; x++) {
 				for (int y = 0; y < grid.getGridHeight(); y++) {
-					if (grid.fits(shape(piece), x, y)) {
+					if (grid.fits(brick, x, y)) {
 						return true;
 					}
 				}
