@@ -21,28 +21,28 @@ public class UIController : MonoBehaviour {
 			GameObject container = (GameObject)GameObject.Instantiate(UI_ROOT_SD, new Vector3(0,0,0), Quaternion.identity);
 			container.gameObject.SetActive(true);
 
-			UI_ROOT_SD.GetComponent<UIRoot>().manualHeight = 480;
+			container.GetComponent<UIRoot>().manualHeight = 480;
 
 		} else if(Screen.height <= 854) {
 			print("UI ROOT >>>>>>>>>>>>>>>> SD-HD");
 			GameObject container = (GameObject)GameObject.Instantiate(UI_ROOT_SD_HD, new Vector3(0,0,0), Quaternion.identity);
 			container.gameObject.SetActive(true);
 
-			UI_ROOT_SD_HD.GetComponent<UIRoot>().manualHeight = 854;
+			container.GetComponent<UIRoot>().manualHeight = 854;
 
 		} else if(Screen.height <= 1280) {
 			print("UI ROOT >>>>>>>>>>>>>>>> HD");
 			GameObject container = (GameObject)GameObject.Instantiate(UI_ROOT_HD, new Vector3(0,0,0), Quaternion.identity);
 			container.gameObject.SetActive(true);
 
-			UI_ROOT_HD.GetComponent<UIRoot>().manualHeight = 1024;
+			container.GetComponent<UIRoot>().manualHeight = 1024;
 		
 		} else {
 			print("UI ROOT >>>>>>>>>>>>>>>> UD");
 			GameObject container = (GameObject)GameObject.Instantiate(UI_ROOT_UD, new Vector3(0,0,0), Quaternion.identity);
 			container.gameObject.SetActive(true);
 
-			UI_ROOT_UD.GetComponent<UIRoot>().manualHeight = 2048;
+			container.GetComponent<UIRoot>().manualHeight = 2048;
 		}
 	}
 }
